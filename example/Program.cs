@@ -136,9 +136,9 @@ public static class Player
                 playing.Append(" " + name);
         }
         screen.Append("\nplaying:" + playing);
-        foreach (string name in new[] { "Bulldozer", "Main Camera" })
-            if (GameObject.Find(name) != null)
-                screen.Append("\n" + name + " at " + GameObject.Find(name).transform.position);
+        foreach (Component moving in Host.Components<Component>())
+            if (moving is Rigidbody || moving is Camera)
+                screen.Append("\n" + moving.gameObject.name + " at " + moving.transform.position);
         if (GameObject.Find("Needle") != null)
         {
             Quaternion needle = GameObject.Find("Needle").transform.rotation;

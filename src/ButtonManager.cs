@@ -234,6 +234,7 @@ public class ButtonManager : MonoBehaviour
 			blade.SetTrigger("BladeUp");
 			bladeSwitch.SetTrigger("Down");
 			raised = true;
+			carry = false;
 		}
 		else if (raised == true)
 		{
@@ -241,6 +242,7 @@ public class ButtonManager : MonoBehaviour
 			blade.SetTrigger("BladeDown");
 			bladeSwitch.SetTrigger("Up");
 			raised = false;
+			carry = true;
 		}
 
 	}
