@@ -14,6 +14,7 @@ public abstract class Play
     {
         Host.Reset();
         GameManager.instance = null;
+        GameManager.destructionObjectCount = GameManager.destructionobjectCurrent = 0;
         Console.SetOut(output = new StringWriter());
         Host.handheld = handheld;
         Scenes.Register();
