@@ -173,7 +173,10 @@ public class ButtonManager : MonoBehaviour
 	public void pointerUpMoving()
 	{
 		pressingPedal = false;
-		thrust = false;
+		if (pressingBoost == false)
+		{
+			thrust = false;
+		}
 		brake = false;
 		thrustPedal.SetTrigger("BrakePedalUp");
 

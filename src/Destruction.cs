@@ -56,6 +56,8 @@ public class Destruction : MonoBehaviour
 		{
 			if (collision.relativeVelocity.magnitude > bombDurability && buttonManagerScript.bomb == true)
 			{
+				GameManager.destructionobjectCurrent++;
+
 				Instantiate(destructionPiece, transform.position, transform.rotation);
 				Destroy(gameObject);
 				buttonManagerScript.scorePoints += durability * scoreToGet * accelometerMoveScript.currentspeed;

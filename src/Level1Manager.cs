@@ -65,7 +65,10 @@ public class Level1Manager : MonoBehaviour
 			resultCanvasManScript.results.gameObject.SetActive(true);
 			resultCanvasManScript.Stars(score);
 			score = Mathf.Round(score);
-			PlayerPrefs.SetFloat(sceneName + "Score", score);
+			if (score > PlayerPrefs.GetFloat(sceneName + "Score"))
+			{
+				PlayerPrefs.SetFloat(sceneName + "Score", score);
+			}
 		}
 	}
 

@@ -57,8 +57,11 @@ public class Level4Manager : MonoBehaviour
             score = buttonManagerScript.scorePoints;
             resultCanvasManScript.results.gameObject.SetActive(true);
             resultCanvasManScript.Stars(score);
-            // Level 5 is unlocked whenever the timer runs out, whatever the score.
-            PlayerPrefs.SetInt("Level5", 1);
+            // Level 5 is unlocked only when the score beats the first star threshold.
+            if (score > PlayerPrefs.GetFloat("Level4Star1"))
+            {
+                PlayerPrefs.SetInt("Level5", 1);
+            }
 
             // The saved best defaults to 0, so any positive first score is stored.
             if (score > PlayerPrefs.GetFloat("Level4Score"))

@@ -50,12 +50,10 @@ public class Timer : MonoBehaviour
                 if (timeOn == true)
                 {
                     maxTime -= Time.deltaTime;
-
-                    // Rounding to hundredths keeps the displayed time short: 12.347 becomes 12.35.
-                    maxTime = Mathf.Round(maxTime * 100f) / 100f;
                 }
 
-                timerText.text = "Time: " + maxTime;
+                // Rounding to hundredths keeps the displayed time short: 12.347 becomes 12.35.
+                timerText.text = "Time: " + Mathf.Round(maxTime * 100f) / 100f;
             }
             if (maxTime <= 0)
             {

@@ -83,6 +83,14 @@ public class accelometerMove : MonoBehaviour
             canMove = true;
         }
 
+        // Releasing Up is read here, every frame, so that it is not missed in a frame without
+        // a FixedUpdate step or while FixedUpdate returns early.
+        if (Input.GetKeyUp(KeyCode.UpArrow))
+        {
+            buttonmanagerScript.thrust = false;
+
+        }
+
         if (buttonmanagerScript.thrust == false || !TimerCanMove)
         {
             // Without thrust, the pitch falls at 0.9 per second between 0.6 and 2 and at 2.5 per
@@ -182,11 +190,6 @@ public class accelometerMove : MonoBehaviour
 
 
 
-
-                    }
-                    if (Input.GetKeyUp(KeyCode.UpArrow))
-                    {
-                        buttonmanagerScript.thrust = false;
 
                     }
                 }
@@ -327,6 +330,8 @@ public class accelometerMove : MonoBehaviour
             bulldozer.transform.rotation = Quaternion.Euler(0, 0, 0);
 
             bulldozer.transform.position = StartDestination.position;
+
+            rb.velocity = Vector3.zero;
 
         }
     }

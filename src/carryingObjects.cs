@@ -128,9 +128,9 @@ public class carryingObjects : MonoBehaviour
     void OnTriggerStay(Collider other)
     {
 
-        // Any collider staying in the trigger sets the flag, but only while nothing is already
-        // being carried.
-        if (accelometerMoveScript.isAlreadyCarrying == false)
+        // Only an object tagged "ufo" staying in the trigger sets the flag, and only while nothing
+        // is already being carried.
+        if (accelometerMoveScript.isAlreadyCarrying == false && other.gameObject.tag == "ufo")
         {
             Debug.Log("true");
             hasPlayer = true;

@@ -51,7 +51,7 @@ public class gyroCamera : MonoBehaviour
     public void gyroEna()
     {
         gyroEnabled = enableGyro();
-        mainCamera.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        mainCamera.transform.rotation = Quaternion.identity;
         mainCamera.transform.position = gyroCamerapos.transform.position;
     }
 }

@@ -194,7 +194,9 @@ public class JobTests : Play
     public void CarryingTakesOneCrateAndDropsIt()
     {
         Start("Level7");
-        Do("press StartButton", "wait 1", "key UpArrow", "wait 0.6", "keyup UpArrow", "wait 3");
+        Do("press StartButton", "wait 1", "press Blade", "wait 1");
+        Assert.Contains("Crate at (-0.80, 0.50, -12.00)", Do("press Blade", "screen"));
+        Do("key UpArrow", "wait 0.6", "keyup UpArrow", "wait 3");
         Do("press Blade", "key UpArrow", "wait 2", "keyup UpArrow");
         Transform spot = GameObject.Find("CarryingSpot").transform, crate = GameObject.Find("Crate").transform;
         Assert.Equal(spot, crate.parent);

@@ -23,7 +23,7 @@ public class RuleTests : Play
     {
         Start("Level4");
         Do("press StartButton", "wait 32");
-        Assert.Equal(1, PlayerPrefs.GetInt("Level5"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level5"));
 
         Start("Level5");
         PlayerPrefs.SetFloat("Level5Score", 999);
@@ -35,7 +35,7 @@ public class RuleTests : Play
         Start("Level1");
         PlayerPrefs.SetFloat("Level1Score", 999);
         Do("press StartButton", "wait 32");
-        Assert.Equal(0, PlayerPrefs.GetFloat("Level1Score"));
+        Assert.Equal(999, PlayerPrefs.GetFloat("Level1Score"));
     }
 
     [Fact]
@@ -121,11 +121,13 @@ public class RuleTests : Play
     {
         Start("Level2");
         Transform dozer = GameObject.Find("Bulldozer").transform;
-        Do("press StartButton", "wait 1", "key UpArrow", "wait 6", "keyup UpArrow", "wait 2");
-        Assert.True(dozer.position.y < 0);
-        Do("wait 5");
+        Do("press StartButton", "wait 1", "key UpArrow", "wait 7", "keyup UpArrow");
+        while (dozer.position.y < 0.5f)
+            Do("wait 0.02");
+        Assert.Equal(0, Find<Rigidbody>("Bulldozer").velocity.magnitude, 2);
+        Do("wait 1");
         Assert.Equal(1, dozer.position.y, 2);
-        Assert.Equal(0, dozer.position.z, 1.0);
+        Assert.Equal(0, dozer.position.z, 2);
     }
 
     [Fact]
