@@ -257,10 +257,10 @@ public class ButtonManager : MonoBehaviour
 			bombButanim.SetTrigger("Down");
 			bomb = true;
 			explosionSound.Play();
-			StartCoroutine(Example(bombTime));
+			StartCoroutine(bombCountdown(bombTime));
 		}
 	}
-	IEnumerator Example(int seconds)
+	IEnumerator bombCountdown(int seconds)
 	{
 		yield return new WaitForSeconds(seconds);
 		bomb = false;

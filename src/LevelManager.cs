@@ -83,8 +83,8 @@ public class LevelManager : MonoBehaviour
 		}
 		else
 		{
-			GameObject[] levelButt = GameObject.FindGameObjectsWithTag("LevelButton");
-			foreach (GameObject lvlButton in levelButt)
+			GameObject[] levelButtons = GameObject.FindGameObjectsWithTag("LevelButton");
+			foreach (GameObject lvlButton in levelButtons)
 			{
 				LevelButton saveButton = lvlButton.GetComponent<LevelButton>();
 				PlayerPrefs.SetInt("Level" + saveButton.levelText.text, saveButton.unlocked);

@@ -29,7 +29,7 @@ public class SpeedMeter : MonoBehaviour
     public static void showSpeed(float speed, float min, float max)
     {
         // Displays speed from minimum speed to maximum speed
-        float s = Mathf.Lerp(minAngle, maxAngle, Mathf.InverseLerp(min, max, speed*3));
-        thisSpeedo.transform.eulerAngles = new Vector3(0, 0, s);
+        float angle = Mathf.Lerp(minAngle, maxAngle, Mathf.InverseLerp(min, max, speed*3));
+        thisSpeedo.transform.eulerAngles = new Vector3(0, 0, angle);
     }
 }

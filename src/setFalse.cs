@@ -4,13 +4,13 @@ using UnityEngine;
 
 public class setFalse : MonoBehaviour
 {
-    int value;
+    int delay;
 
     void Start()
     {
 
-        value = Random.Range(0, 5);
-        StartCoroutine(setObjectFalse(value));
+        delay = Random.Range(0, 5);
+        StartCoroutine(setObjectFalse(delay));
     }
 
     IEnumerator setObjectFalse(int seconds)
