@@ -291,8 +291,7 @@ public class ButtonManager : MonoBehaviour
 
 	void activeScene()
 	{
-		Scene currentScene = SceneManager.GetActiveScene();
-		currentSceneName = currentScene.name;
+		currentSceneName = SceneManager.GetActiveScene().name;
 
 	}
 

@@ -37,7 +37,7 @@ public class LevelManager : MonoBehaviour
 	{
 		foreach (Level level in levelList)
 		{
-			GameObject newButton = Instantiate(levelButton) as GameObject;
+			GameObject newButton = Instantiate(levelButton);
 			
 			LevelButton levelButtonScript = newButton.GetComponent<LevelButton>();
 			levelButtonScript.levelText.text = level.levelText;
