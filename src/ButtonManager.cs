@@ -49,7 +49,7 @@ public class ButtonManager : MonoBehaviour
 	{
 		components();
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		carry = true;
 		activeScene();

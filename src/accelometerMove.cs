@@ -327,7 +327,7 @@ public class accelometerMove : MonoBehaviour
 
             engine.pitch = 0.6f;
 
-            bulldozer.transform.rotation = Quaternion.Euler(0, 0, 0);
+            bulldozer.transform.rotation = Quaternion.identity;
 
             bulldozer.transform.position = StartDestination.position;
 

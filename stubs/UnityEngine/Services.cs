@@ -102,6 +102,11 @@ namespace UnityEngine
         public static int height => 1080;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Application
     {
         public static int targetFrameRate { get; set; }
